@@ -398,8 +398,8 @@ namespace RemoteDataLog
                 if (_project.ColumnAdd(tagName, tagName, tagType))
                 {
                     _project.Save();
-                    ListViewItem lvi = new ListViewItem(description);
-                    lvi.SubItems.Add(description);
+                    ListViewItem lvi = new ListViewItem(tagName);
+                    lvi.SubItems.Add(tagName);
                     lvColumn.Items.Add(lvi);
                 }
                 else
@@ -454,7 +454,7 @@ namespace RemoteDataLog
                     if (tbNmae != "")
                     {
                         _project.ColumnKey = "Column" + sic[0].ToString();
-                        _project.SetColumn("Name", tbNmae);
+                        _project.SetColumn("ColumnName", tbNmae);
                         _project.Save();
                         lvColumn.Items[sic[0]].Text = tbNmae;
                     }
@@ -631,7 +631,7 @@ namespace RemoteDataLog
                 st = System.DateTime.Now;
                 for (int j = 0; j <= 3; j++)
                 {
-                    dgvPreview.Rows[j].Cells[0].Value = st.AddSeconds(int.Parse(this.txtScanInter.Value.AsString)).ToString("yyyy/MM/dd HH:mm:ss");
+                    dgvPreview.Rows[j].Cells[0].Value = st.AddSeconds(int.Parse(this.txtScanInter.Value.AsString) * (j + 1)).ToString("yyyy/MM/dd HH:mm:ss");
                 }
 
                 for (int i = 0; i < ColumnNumber; i++)
