@@ -28,18 +28,16 @@ namespace RemoteDataLog
         /// </summary>
         private void InitializeComponent()
         {
-            this.txtHelp = new System.Windows.Forms.TextBox();
+            this.lbHelp = new System.Windows.Forms.Label();
             this.SuspendLayout();
             // 
-            // txtHelp
+            // lbHelp
             // 
-            this.txtHelp.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.txtHelp.Multiline = true;
-            this.txtHelp.Name = "txtHelp";
-            this.txtHelp.ReadOnly = true;
-            this.txtHelp.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
-            this.txtHelp.TabIndex = 0;
-            this.txtHelp.Text = "Remote Data Log logs the project\'s tags to a Microsoft SQL Server.\r\n\r\n" +
+            this.lbHelp.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.lbHelp.Name = "lbHelp";
+            this.lbHelp.Padding = new System.Windows.Forms.Padding(8);
+            this.lbHelp.TabIndex = 0;
+            this.lbHelp.Text = "Remote Data Log logs the project\'s tags to a Microsoft SQL Server.\r\n\r\n" +
                 "Tick \"Enable Remote Data Log\" to edit the settings.\r\n\r\n" +
                 "Step1. SQL Sever Setting: type the server (IP,port), the user name, the password, the database name " +
                 "and the scan interval in seconds (1 to 600). \"Server Connectivity Check\" logs in to the server and " +
@@ -55,7 +53,7 @@ namespace RemoteDataLog
             this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 15F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(520, 360);
-            this.Controls.Add(this.txtHelp);
+            this.Controls.Add(this.lbHelp);
             this.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.Name = "HelpForm";
             this.Text = "Remote Data Log Editor Help";
@@ -66,6 +64,6 @@ namespace RemoteDataLog
 
         #endregion
 
-        private System.Windows.Forms.TextBox txtHelp;
+        private System.Windows.Forms.Label lbHelp;
     }
 }

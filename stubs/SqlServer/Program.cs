@@ -345,9 +345,8 @@ namespace SqlServerStub
             public void Error(int number, byte state, byte severity, string message)
             {
                 byte[] text = Unicode(message);
-                byte[] server = Unicode("SqlServerStub");
                 Byte(0xAA);
-                UShort(4 + 1 + 1 + 2 + text.Length + 1 + server.Length + 1 + 4);
+                UShort(4 + 1 + 1 + 2 + text.Length + 1 + "SqlServerStub".Length * 2 + 1 + 4);
                 Bytes(BitConverter.GetBytes(number));
                 Byte(state);
                 Byte(severity);
