@@ -216,7 +216,7 @@ namespace RemoteDataLog.Tests
                 editor.Get<TextBox>("txtUserPwd").Text = "s3cret";
                 editor.Get<TextBox>("txtDBName").Text = "PlantLog";
                 Func<string> check = () => Editor.Answer(() => editor.Click("btSQLCheck"), Editor.Reply(DialogResult.OK)).Single();
-                for (int i = 0; i < 50 && check() != "SQL server connectivity is OK."; i++) Thread.Sleep(100);
+                WaitForListener(port);
                 Assert.Equal("SQL server connectivity is OK.", check());
 
                 editor.Get<TextBox>("txtDBName").Text = "Other";
@@ -232,6 +232,22 @@ namespace RemoteDataLog.Tests
 
                 editor.Get<TextBox>("txtUserPwd").Text = "";
                 Assert.Equal("Password can't be null.", check());
+            }
+        }
+
+        private static void WaitForListener(int port)
+        {
+            for (int i = 0; i < 50; i++)
+            {
+                try
+                {
+                    new TcpClient("127.0.0.1", port).Close();
+                    return;
+                }
+                catch (SocketException)
+                {
+                    Thread.Sleep(100);
+                }
             }
         }
 
