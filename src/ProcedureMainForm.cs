@@ -1062,8 +1062,11 @@ namespace RemoteDataLog
                     else
                     {
                         RegKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Classes\\IE.HTTP\\shell\\open\\command", false);
-                        defaultBrowserPath = RegKey.GetValue("").ToString();
+                        defaultBrowserPath = RegKey != null ? (RegKey.GetValue("") as string).ToLower().Replace("\"", "") : "IExplore.exe";
+                        if (!defaultBrowserPath.EndsWith("exe"))
+                            defaultBrowserPath = defaultBrowserPath.Substring(0, defaultBrowserPath.LastIndexOf(".exe") + 4);
                     }
+                    if (RegKey != null) RegKey.Close();
                 }
                 else
                 {
