@@ -243,34 +243,34 @@ namespace RemoteDataLog
 
             if (fib.ShowDialog() == DialogResult.OK)
             {
-                string tbNmae = fib.txtName.Text;
+                string tbName = fib.txtName.Text;
                 Regex reg = new Regex(@"^[0-9]+$");
                 Regex reg2 = new Regex(@"\s");
-                if (tbNmae == "")
+                if (tbName == "")
                 {
                     MessageBox.Show("Table name can't not be null.");
                     return;
                 }
-                else if (reg.IsMatch(tbNmae.Substring(0, 1)))
+                else if (reg.IsMatch(tbName.Substring(0, 1)))
                 {
-                    MessageBox.Show("Table name should be started with letter." + tbNmae.Substring(0, 1));
+                    MessageBox.Show("Table name should be started with letter." + tbName.Substring(0, 1));
                     return;
                 }
-                else if (reg2.IsMatch(tbNmae))
+                else if (reg2.IsMatch(tbName))
                 {
                     MessageBox.Show("Table name can't include a space.");
                     return;
                 }
                 else
                 {
-                    if (_project.TableAdd(tbNmae))
+                    if (_project.TableAdd(tbName))
                     {
                         _project.Save();
-                        lvTable.Items.Add(new ListViewItem(tbNmae));
+                        lvTable.Items.Add(new ListViewItem(tbName));
                     }
                     else
                     {
-                        MessageBox.Show("Table name:" + tbNmae + " already exists.");
+                        MessageBox.Show("Table name:" + tbName + " already exists.");
                         return;
                     }
                 }
@@ -308,20 +308,20 @@ namespace RemoteDataLog
                 fib.lbMsg.Text = "Table name:" + lvTable.Items[sic[0]].Text + ".\r\nInput the new table name.";
                 if (fib.ShowDialog() == DialogResult.OK)
                 {
-                    string tbNmae = fib.txtName.Text;
+                    string tbName = fib.txtName.Text;
                     Regex reg = new Regex(@"^[0-9]+$");
                     Regex reg2 = new Regex(@"\s");
-                    if (tbNmae == "")
+                    if (tbName == "")
                     {
                         MessageBox.Show("Table name can't not be null.");
                         return;
                     }
-                    else if (reg.IsMatch(tbNmae.Substring(0, 1)))
+                    else if (reg.IsMatch(tbName.Substring(0, 1)))
                     {
                         MessageBox.Show("Table name should be started with letter.");
                         return;
                     }
-                    else if (reg2.IsMatch(tbNmae))
+                    else if (reg2.IsMatch(tbName))
                     {
                         MessageBox.Show("Table name can't include a space.");
                         return;
@@ -331,9 +331,9 @@ namespace RemoteDataLog
                         bool error_flag = false;
                         for (int i = 0; i < lvTable.Items.Count; i++)
                         {
-                            if (tbNmae == lvTable.Items[i].Text)
+                            if (tbName == lvTable.Items[i].Text)
                             {
-                                MessageBox.Show("Table name:" + tbNmae + " already exists in the table.");
+                                MessageBox.Show("Table name:" + tbName + " already exists in the table.");
                                 error_flag = true;
                                 break;
                             }
@@ -341,9 +341,9 @@ namespace RemoteDataLog
                         if (!error_flag)
                         {
                             _project.TableKey = "Table" + sic[0].ToString();
-                            _project.SetTable("Name", tbNmae);
+                            _project.SetTable("Name", tbName);
                             _project.Save();
-                            lvTable.Items[sic[0]].Text = tbNmae;
+                            lvTable.Items[sic[0]].Text = tbName;
                         }
                     }
                 }
@@ -450,13 +450,13 @@ namespace RemoteDataLog
 
                 if (fib.ShowDialog() == DialogResult.OK)
                 {
-                    string tbNmae = fib.txtName.Text;
-                    if (tbNmae != "")
+                    string colName = fib.txtName.Text;
+                    if (colName != "")
                     {
                         _project.ColumnKey = "Column" + sic[0].ToString();
-                        _project.SetColumn("ColumnName", tbNmae);
+                        _project.SetColumn("ColumnName", colName);
                         _project.Save();
-                        lvColumn.Items[sic[0]].Text = tbNmae;
+                        lvColumn.Items[sic[0]].Text = colName;
                     }
                 }
             }
