@@ -109,8 +109,7 @@ namespace RemoteDataLog
             //text
             this.txtDBName.Text = _project.GetProcedure("Name");
             //enable
-            bool e1 = this.Convert_to_bool(_project.GetProcedure("Enable"));
-            this.chkSQLEnable.Checked = e1;
+            this.chkSQLEnable.Checked = this.Convert_to_bool(_project.GetProcedure("Enable"));
 
             defaultBrowserPath = "";
         }
@@ -606,10 +605,8 @@ namespace RemoteDataLog
                 _project.TableKey = "Table" + selectedIndex.ToString();
 
                 #region "File preview"
-                string sLine = "SamplingTime";
                 MyTable mTable;
                 System.DateTime st;
-                string time_str = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
 
                 mTable = new MyTable();
                 mTable.TableName = _project.GetTable("Name");
@@ -639,7 +636,6 @@ namespace RemoteDataLog
                     _project.ColumnKey = "Column" + i.ToString();
                     MyColumn mCol = new MyColumn();
                     mCol.ColumnName = _project.GetColumn("ColumnName");
-                    sLine = sLine + "," + mCol.ColumnName;
 
                     mCol.TagName = _project.GetColumn("TagName");
                     mCol.TagType = _project.GetColumn("TagType");
@@ -699,9 +695,8 @@ namespace RemoteDataLog
                 }
                 //--WWW roor path--
                 Microsoft.Win32.RegistryKey rkIIS = null;
-                string str = "SOFTWARE\\Microsoft\\INetStp";
                 string wwwRootPath = "";
-                rkIIS = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(str);
+                rkIIS = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\INetStp");
 
                 if (rkIIS != null)
                 {
