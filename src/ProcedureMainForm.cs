@@ -700,9 +700,9 @@ namespace RemoteDataLog
 
                 if (rkIIS != null)
                 {
-                    object Path = rkIIS.GetValue("PathWWWRoot");
+                    object rootPath = rkIIS.GetValue("PathWWWRoot");
                     rkIIS.Close();
-                    wwwRootPath = Convert.ToString(Path) + "\\";
+                    wwwRootPath = Convert.ToString(rootPath) + "\\";
                 }
                 else
                 {
@@ -1034,8 +1034,8 @@ namespace RemoteDataLog
                     RegKey = Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\Shell\\Associations\\UrlAssociations\\http\\UserChoice", false);
                     if (RegKey != null)
                     {
-                        string temp = RegKey.GetValue("Progid").ToString();
-                        switch (temp)
+                        string progId = RegKey.GetValue("Progid").ToString();
+                        switch (progId)
                         {
                             case "IE.HTTP":
                                 defaultBrowserPath = "IExplore.exe";
