@@ -370,7 +370,7 @@ namespace RemoteDataLog
             System.Windows.Forms.ListView current_lstitem = this.lstTagView;
             System.Windows.Forms.ListView.SelectedIndexCollection current_sic = current_table.SelectedIndices;
             System.Windows.Forms.ListView.SelectedIndexCollection current_tag_sic = current_lstitem.SelectedIndices;
-            if (current_tag_sic.Count == 1 & current_sic.Count == 1)
+            if (current_tag_sic.Count == 1 && current_sic.Count == 1)
             {
                 string tagName = lstTagView.Items[current_tag_sic[0]].SubItems[0].Text;
                 string description = lstTagView.Items[current_tag_sic[0]].SubItems[2].Text;
